@@ -1,0 +1,8 @@
+namespace SearchFileName
+{
+    public class DatagridviewObject
+    {
+        public bool checkValue { get; set; }
+        public string drivename { get; set; }
+    }
+}
