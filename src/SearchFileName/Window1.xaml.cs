@@ -58,7 +58,7 @@ namespace SearchFileName
                     var files = Directory.GetFiles(path, "*.*", SearchOption.TopDirectoryOnly);
                     foreach (var file in files)
                     {
-                        if (file.Contains(fileNameToSearchFor))
+                        if (Path.GetFileName(file).Contains(fileNameToSearchFor))
                         {
                             tmp.Add(file);
                         }
