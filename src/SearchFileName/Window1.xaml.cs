@@ -31,10 +31,9 @@ namespace SearchFileName
         public List<DatagridviewObject> initDgvoList()
         {
             List<DatagridviewObject> dgList = new List<DatagridviewObject>();
-            DatagridviewObject o;
             foreach (string drive in GetAllDrives())
             {
-                dgList.Add(o = new DatagridviewObject() { checkValue = false, drivename = drive });
+                dgList.Add(new DatagridviewObject() { checkValue = false, drivename = drive });
             }
             return dgList;
         }
