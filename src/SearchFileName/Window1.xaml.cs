@@ -47,7 +47,7 @@ namespace SearchFileName
         public static List<string> GetAllFilesFromFolderWithFileName(string root, string fileNameToSearchFor, bool searchSubfolders = true)
         {
             Queue<string> pending = new Queue<string>();
-            List<string> tmp = new List<string>();
+            List<string> foundFiles = new List<string>();
             pending.Enqueue(root);
             while (pending.Count != 0)
             {
@@ -59,7 +59,7 @@ namespace SearchFileName
                     {
                         if (Path.GetFileName(file).Contains(fileNameToSearchFor))
                         {
-                            tmp.Add(file);
+                            foundFiles.Add(file);
                         }
                     }
                 }
@@ -77,7 +77,7 @@ namespace SearchFileName
                 }
                 catch { }
             }
-            return tmp;
+            return foundFiles;
         }
 
         private void btn_choosePath_Click(object sender, RoutedEventArgs e)
@@ -98,7 +98,7 @@ namespace SearchFileName
         {
             if (lbl_directoryPath.Content.Equals(""))
             {
-                List<string> messyList = new List<string>();
+                List<string> foundFiles = new List<string>();
                 Boolean firsttime = true;
                 foreach (DatagridviewObject dg in this.dgList)
                 {
@@ -110,7 +110,7 @@ namespace SearchFileName
                             MessageBox.Show("Searching starts, it can take 1 minute!");
                             Application.Current.MainWindow.Hide();
                         }
-                        messyList.AddRange(GetAllFilesFromFolderWithFileName(dg.drivename + "\\", tb_filename.Text));
+                        foundFiles.AddRange(GetAllFilesFromFolderWithFileName(dg.drivename + "\\", tb_filename.Text));
                     }
                 }
                 if (firsttime)
@@ -118,7 +118,7 @@ namespace SearchFileName
                     MessageBox.Show("You did not choose anything");
                     return;
                 }
-                lb_foundFiles.ItemsSource = messyList;
+                lb_foundFiles.ItemsSource = foundFiles;
                 Application.Current.MainWindow.Show();
                 MessageBox.Show("Finished " + lb_foundFiles.Items.Count + " files found");
             }
@@ -132,12 +132,12 @@ namespace SearchFileName
         {
             MessageBox.Show("Searching starts, it can take 1 minute!");
             Application.Current.MainWindow.Hide();
-            List<string> messyList = new List<string>();
+            List<string> foundFiles = new List<string>();
             foreach (string drive in GetAllDrives())
             {
-                messyList.AddRange(GetAllFilesFromFolderWithFileName(drive + "\\", tb_filename.Text));
+                foundFiles.AddRange(GetAllFilesFromFolderWithFileName(drive + "\\", tb_filename.Text));
             }
-            lb_foundFiles.ItemsSource = messyList;
+            lb_foundFiles.ItemsSource = foundFiles;
             Application.Current.MainWindow.Show();
             MessageBox.Show("Suche beendet" + lb_foundFiles.Items.Count + " Dateien gefunden");
         }
